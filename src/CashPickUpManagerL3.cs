@@ -12,7 +12,7 @@ public class CashPickUpManagerL3 : MonoBehaviour {
 
 
 	public GameObject PathParent;
-	public LapCountManager LCM;
+	public LapCountManagerCS LCM;
 	/// <summary>
 	/// One flag per lap, so each lap's layout is spawned only once. If CurrentLap returns to an
 	/// earlier value, nothing is spawned again.
@@ -600,7 +600,7 @@ public class CashPickUpManagerL3 : MonoBehaviour {
 	
 	void InstantiateRevivePackOnRightLane(int Point1, int Point2){
 		
-		Instantiate(RevivePack, PathParent.transform.GetChild(Random.Range(Point1, Point2 + 1) - 1).transform.position + new Vector3(14f, 0f, 0f), Quaternion.identity);
+		Instantiate(RevivePack, PathParent.transform.GetChild(Random.Range(Point1, Point2 + 1) - 1).transform.position + new Vector3(-14.5f, 0f, 0f), Quaternion.identity);
 		
 	}
 

@@ -137,13 +137,15 @@ public class LapCountManagerCS : MonoBehaviour {
             }
         }
 
-        // once1 makes sure level completion starts only once. The tutorial level is excluded here
-        // and finishes through OnTutorialComplete.
+        // once1 makes sure level completion starts only once. The tutorial level finishes through
+        // OnTutorialComplete instead.
         if (CanShowFireWorks && !once1 && eliminator.complete_on_eliminate)
         {
             once1 = true;
             if (Application.loadedLevelName != "Level_Tutorial")
                 Invoke("OnLevelComplete", 0);
+            else
+                Invoke("OnTutorialComplete", 0);
         }
         if (CurrentLap == FinalLap)
         {

@@ -61,7 +61,7 @@ public class LevelSelectionManagerNew : MonoBehaviour {
         
         
             // Opens on the mission named by Game_Manager_CS.NextLevel_name. Normal levels 2 to 5
-            // map to panels 2 to 5, and knockout Level6_N to Level8_N map to panels 2 to 4. Any
+            // map to panels 2 to 5, and knockout Level7_N to Level9_N map to panels 2 to 4. Any
             // other name keeps panel 1.
             if (Game_Manager_CS.NextLevel_name == "Level2")
             {
@@ -80,15 +80,15 @@ public class LevelSelectionManagerNew : MonoBehaviour {
                 MissionAtDisplay = 5;
             }
             else
-                if (Game_Manager_CS.NextLevel_name == "Level6_N")
+                if (Game_Manager_CS.NextLevel_name == "Level7_N")
                 {
                     MissionAtDisplay = 2;
                 }
-                else if (Game_Manager_CS.NextLevel_name == "Level7_N")
+                else if (Game_Manager_CS.NextLevel_name == "Level8_N")
                 {
                     MissionAtDisplay = 3;
                 }
-                else if (Game_Manager_CS.NextLevel_name == "Level8_N")
+                else if (Game_Manager_CS.NextLevel_name == "Level9_N")
                 {
                     MissionAtDisplay = 4;
                 }

@@ -91,7 +91,7 @@ public class PlayerFuelManagerCS : MonoBehaviour
 	
 	public void StopPusing()
 	{
-		FuelConsumtionSpeed = FuelConsumtionSpeed /5 ;
+		FuelConsumtionSpeed = FuelConsumtionSpeed /4 ;
 	}
 
 	void ShowLevelFailBox()

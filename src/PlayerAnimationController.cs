@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays a racer model's own clips.
+/// </summary>
+public class PlayerAnimationController : MonoBehaviour {
+
+	public void PlayJumpAnimation () {
+		GetComponent<Animation>().CrossFade("Jump");
+	}
+}
