@@ -150,6 +150,8 @@ public static class Scenes {
 		PlayerCarSoundManagerCS sound = player.AddComponent<PlayerCarSoundManagerCS>();
 		sound.CarSound = player.AddComponent<AudioSource>();
 		sound.CarSound.mute = true;
+		sound.CarMinSpeed = 0;
+		sound.CarMaxSpeed = 100;
 		ai.PlayerCarMover = mover;
 		ai.PFMCS = fuel;
 		for (int racer = 1; racer <= 6; racer++) {

@@ -56,9 +56,12 @@ public abstract class GameTest {
 
 	protected static hoMove Mover { get { return Find<hoMove>("FirstCube"); } }
 
-	// Moves the lap-one hurdle off the track, for jobs that ride past it.
-	protected static void ClearHurdle () {
-		GameObject.Find("Hurdle").transform.position = new Vector3(50, 0, 0);
+	// Takes the trigger objects with these tags off the track, for jobs that ride past them.
+	protected static void ClearTrack (params string[] tags) {
+		foreach (SphereCollider sphere in EngineHost.Components<SphereCollider>().Where(s => tags.Contains(s.tag))) {
+			UnityEngine.Object.Destroy(sphere.gameObject);
+		}
+		EngineHost.Frame();
 	}
 
 	protected static void Swipe (float x, float y) {
@@ -71,6 +74,6 @@ public abstract class GameTest {
 
 	// A pack dropped on the track a few waypoints ahead of the player.
 	protected static void DropAhead (GameObject pack) {
-		UnityEngine.Object.Instantiate(pack, Find<CashPickUpManagerL3>("PickUps").PathParent.transform.GetChild(Mover.currentPoint + 4).position, Quaternion.identity);
+		UnityEngine.Object.Instantiate(pack, Find<CashPickUpManagerL3>("PickUps").PathParent.transform.GetChild((Mover.currentPoint + 4) % 140).position, Quaternion.identity);
 	}
 }

@@ -91,7 +91,7 @@ namespace UnityEngine
 					Load(load.scene);
 					break;
 				}
-				load.progress = Math.Min(0.9f, load.progress + 0.3f);
+				load.progress = Math.Min(0.9f, ++load.frames * 0.05f);
 			}
 		}
 

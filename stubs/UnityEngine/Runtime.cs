@@ -89,6 +89,7 @@ namespace UnityEngine
 	public class AsyncOperation
 	{
 		internal string scene;
+		internal int frames;
 		public float progress { get; internal set; }
 		public bool isDone { get; internal set; }
 	}
