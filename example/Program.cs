@@ -11,6 +11,7 @@ using UnityEngine.UI;
 public static class Program {
 
 	static string Scene;
+	static Transform FirstObject;
 
 	public static void Main (string[] args) {
 		Scenes.Register();
@@ -75,9 +76,11 @@ public static class Program {
 		ReportScene();
 	}
 
+	// A reload of the same scene shows as its first object destroyed.
 	static void ReportScene () {
-		if (Scene != Application.loadedLevelName) {
+		if (Scene != Application.loadedLevelName || FirstObject is not null && !FirstObject) {
 			Scene = Application.loadedLevelName;
+			FirstObject = EngineHost.Components<Transform>().FirstOrDefault();
 			Console.WriteLine("Scene: " + Scene);
 		}
 	}
