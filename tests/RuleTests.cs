@@ -261,8 +261,10 @@ public class RuleTests : GameTest {
 	public void AHurdleHitsOnlyARacingHorse () {
 		Load("Level1");
 		ClearTrack("SlowMotion");
+		RunUntil(() => Mover.currentPoint >= 45, 15);
 		PlayerPrefs.SetString("LEVEL_FAILED_REASON", "Horse Is Tired");
-		Run(12);
+		Run(1);
+		Assert.True(Mover.currentPoint > 49);
 		Assert.False(Game.Revive_Screen);
 	}
 
