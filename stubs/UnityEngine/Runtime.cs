@@ -26,7 +26,7 @@ namespace UnityEngine
 		internal static double clock;
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
