@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's collision detector: a hurdle hit brings up the revive screen, and packs give cash,
-/// boost, slow motion or a revive.
+/// The player's collision detector: a hurdle hit shakes the camera and brings up the revive screen
+/// once the shake is over, and packs give cash, boost, slow motion or a revive.
 /// </summary>
 public class CollisionDetectorCS : MonoBehaviour {
 
@@ -24,7 +24,8 @@ public class CollisionDetectorCS : MonoBehaviour {
 				PlayerPrefs.SetString("LEVEL_FAILED_REASON", "Destroyed");
 				Shaker.shake = 1;
 				MCAPCS.PlayHurdleHitAnimationAnim();
-				GMCS.ShowReviveObjects();
+				// The revive screen pauses the game, so it waits for the shake (1 at decreaseFactor 1).
+				Invoke("ShowRevive", 1f);
 			}
 			return;
 		case "Cash":
@@ -50,6 +51,10 @@ public class CollisionDetectorCS : MonoBehaviour {
 		}
 		// A collected pack is removed.
 		Destroy(other.gameObject);
+	}
+
+	void ShowRevive () {
+		GMCS.ShowReviveObjects();
 	}
 
 	void EndBoost () {

@@ -48,6 +48,7 @@ public class LapCountManagerCS : MonoBehaviour {
     void OnTutorialComplete()
     {
         PlayerPrefs.SetInt("RACE_COMPLETED", 1);
+        isLevelComplete = true;
         MCAPCS.PlayRaceCompleteAnim();
         Invoke("ShowTutorialCompleteBox", 5f);
     }

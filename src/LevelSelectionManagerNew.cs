@@ -549,14 +549,19 @@ public class LevelSelectionManagerNew : MonoBehaviour {
 	}
 	public void LoadLevel4()
 	{
-        // In knockout mode panels 4 and 5 load nothing.
         if (!isKnockOut)
         {
             LoadLevelAsyn("Level4");
         }
+
+        else
+        {
+            LoadLevelAsyn("Level9_N");
+        }
 	}
 	public void LoadLevel5()
 	{
+        // In knockout mode panel 5 loads nothing.
         if (!isKnockOut)
         {
             LoadLevelAsyn("Level5");

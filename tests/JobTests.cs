@@ -211,10 +211,14 @@ public class JobTests : GameTest {
 	public void CrashAndRevive () {
 		Load("Level1");
 		ClearTrack("SlowMotion");
-		RunUntil(() => Game.Revive_Screen, 15);
-		Assert.Equal("Destroyed", PlayerPrefs.GetString("LEVEL_FAILED_REASON"));
-		Assert.Equal(0, Time.timeScale);
+		RunUntil(() => PlayerPrefs.GetString("LEVEL_FAILED_REASON") == "Destroyed", 15);
 		Assert.True(Find<Animation>("Main Camera").IsPlaying("CamAnimationHurdleHit"));
+		Run(0.9f);
+		Assert.False(Game.Revive_Screen);
+		Assert.True(Script<PlayerCarAI_CS>().CurrentSpeed <= 15);
+		Run(0.2f);
+		Assert.True(Game.Revive_Screen);
+		Assert.Equal(0, Time.timeScale);
 		Run(0.1f);
 		Script<ReviveCancelManagerCS>().OnReviveButtonClicked();
 		Assert.Contains("Ads: rewarded video", Log.ToString());
@@ -312,6 +316,10 @@ public class JobTests : GameTest {
 		Run(0.2f);
 		Assert.True(laps.TMN.TutorialCompleteObjects.activeSelf);
 		Assert.False(Game.LevelCompleteObjects.activeSelf);
+		PlayerFuelManagerCS.instance.GetComponent<Image>().fillAmount = 0.001f;
+		Run(10);
+		Assert.True(Script<PlayerCarAI_CS>().CurrentSpeed < 0.1f);
+		Assert.False(Game.LevelFailedObjects.activeSelf);
 	}
 
 	[Fact]

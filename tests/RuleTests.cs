@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on, with the four mends to first-commit slips.
+/// The rules the jobs rest on, with the mends to first-commit slips.
 /// </summary>
 public class RuleTests : GameTest {
 
@@ -41,12 +41,14 @@ public class RuleTests : GameTest {
 		Assert.Equal(panel, Script<LevelSelectionManagerNew>().MissionAtDisplay);
 	}
 
+	// Mend: knockout panel 4 plays Level9_N.
 	[Theory]
 	[InlineData("LevelSelection", 1, "Level1")]
 	[InlineData("LevelSelection", 5, "Level5")]
 	[InlineData("KnockoutLevelSelection", 1, "Level6_N")]
 	[InlineData("KnockoutLevelSelection", 3, "Level8_N")]
-	[InlineData("KnockoutLevelSelection", 4, "KnockoutLevelSelection")]
+	[InlineData("KnockoutLevelSelection", 4, "Level9_N")]
+	[InlineData("KnockoutLevelSelection", 5, "KnockoutLevelSelection")]
 	public void PlayLoadsThePanelsLevel (string selection, int panel, string level) {
 		Load(selection);
 		Script<LevelSelectionManagerNew>().MissionAtDisplay = panel;
