@@ -48,6 +48,7 @@ public static class Program {
 			break;
 		case "scroll":
 			EngineHost.Components<ScrollRect>()[0].horizontalNormalizedPosition = float.Parse(words[1]);
+			EngineHost.Components<Scrollbar>()[0].value = float.Parse(words[1]);
 			Click("OnScroll", null);
 			break;
 		case "pref":
@@ -95,9 +96,9 @@ public static class Program {
 		}
 	}
 
-	// As a UI button or event trigger does: the public method of that name on the scene's behaviour that has it.
+	// As a UI button or event trigger does: the public method of that name on the scene's active behaviour that has it.
 	static void Click (string method, string argument) {
-		foreach (Behaviour behaviour in EngineHost.Components<Behaviour>()) {
+		foreach (Behaviour behaviour in EngineHost.Components<Behaviour>().Where(b => b.gameObject.activeInHierarchy)) {
 			MethodInfo found = behaviour.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 			if (found != null) {
 				ParameterInfo[] parameters = found.GetParameters();
@@ -105,7 +106,7 @@ public static class Program {
 				return;
 			}
 		}
-		Console.WriteLine("No behaviour in this scene has " + method);
+		Console.WriteLine("No active behaviour in this scene has " + method);
 	}
 
 	static void Show () {
@@ -115,6 +116,8 @@ public static class Program {
 				Console.WriteLine("  " + behaviour.name + ": " + text.text);
 			} else if (behaviour is Image image) {
 				Console.WriteLine("  " + behaviour.name + ": fill " + image.fillAmount.ToString("F2"));
+			} else if (behaviour is Scrollbar bar) {
+				Console.WriteLine("  " + behaviour.name + ": value " + bar.value.ToString("F2"));
 			} else if (behaviour is hoMove mover) {
 				Console.WriteLine("  " + behaviour.name + ": speed " + mover.speed.ToString("F1") + ", waypoint " + mover.currentPoint);
 			}
