@@ -152,7 +152,6 @@ public static class Scenes {
 		sound.CarSound.mute = true;
 		sound.CarMinSpeed = 0;
 		sound.CarMaxSpeed = 100;
-		sound.val = 1;
 		ai.PlayerCarMover = mover;
 		ai.PFMCS = fuel;
 		for (int racer = 1; racer <= 6; racer++) {

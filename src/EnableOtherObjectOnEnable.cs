@@ -18,7 +18,8 @@ public class EnableOtherObjectOnEnable : MonoBehaviour {
 	void OnDisable()
 	{
 		// The target is switched off with the same Invoke path but no delay, so it hides together
-		// with this object.
+		// with this object, and a pending EnObject can't show it again.
+		CancelInvoke("EnObject");
 		Invoke("DisObject", 0f);
 	}
 

@@ -288,6 +288,8 @@ public class Game_Manager_CS : MonoBehaviour {
 
 	public void ShowPlayScreenObjects()   // When Play button (HUD) is clicked. Game is resumed.
 	{
+		// A pause's freeze that is still pending would stop the resumed race.
+		CancelInvoke("time0");
 		isGameStarted = true;
 		// MOTION_BLUR takes priority over SLOW_EFFECT; only the slow effect keeps the game at half
 		// speed and skips the later reset to 1.

@@ -468,6 +468,9 @@ public class LevelSelectionManagerNew : MonoBehaviour {
 	
 	}
 	public void LoadLevelAsyn(string name){
+        // Once a load has started, further taps and Escape start no other load or ad.
+        if (is_start_loading)
+            return;
         is_start_loading = true;
         loading_obj = Application.LoadLevelAsync(name);
         LoadingObjects.active = true;

@@ -63,7 +63,9 @@ public class ModeSelectionManager : MonoBehaviour {
 	}
 	public void LoadLevelAsyn(string name){
 		// Unlike the level selection screen, there is no interstitial and no is_start_loading
-		// flag. Repeated taps can start more than one load.
+		// flag; a load under way makes repeated taps do nothing.
+		if (loading_obj != null)
+			return;
 		loading_obj=Application.LoadLevelAsync(name);
         LoadingObjects.active = true;
 	}

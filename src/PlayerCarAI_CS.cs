@@ -86,8 +86,7 @@ public class PlayerCarAI_CS : MonoBehaviour
 			MaxSpeed += 2.5f;
 			OrignalMaxSpeed = MaxSpeed;
 			break; 
-		// The default leaves OrignalMaxSpeed at its field value of 50, so an unknown index falls
-		// back to the 50 baseline even if MaxSpeed was set differently in the inspector.
+		// The default leaves OrignalMaxSpeed to activateAcquiredPlayer.
 		default:
 			player_carNumber = 0 ;
 			PushSpeed = MaxSpeed + 3f;
@@ -289,7 +288,10 @@ public class PlayerCarAI_CS : MonoBehaviour
 					PlayerCar6.transform.GetChild(0).GetComponent<PlayerAnimationController>().PlayJumpAnimation();
 					break; 
 			}
-		}}
+		}
+		// A swipe up on low stamina is dropped, not kept for later.
+		else
+		{Swiper2.SwipingUp = false;}}
 
 		// Two lane changes within the 0.35 s before offSkidFunc resets counter turn skid marks on.
 		if(counter == 0)
@@ -332,12 +334,12 @@ public class PlayerCarAI_CS : MonoBehaviour
 
 	void DisableAllPlayerCars()
 	{
-		PlayerCar1.SetActive(false);
-		PlayerCar2.SetActive(false);
-		PlayerCar3.SetActive(false);
-		PlayerCar4.SetActive(false);
-		PlayerCar5.SetActive(false);
-		PlayerCar6.SetActive(false);
+		if(PlayerCar1 != null) PlayerCar1.SetActive(false);
+		if(PlayerCar2 != null) PlayerCar2.SetActive(false);
+		if(PlayerCar3 != null) PlayerCar3.SetActive(false);
+		if(PlayerCar4 != null) PlayerCar4.SetActive(false);
+		if(PlayerCar5 != null) PlayerCar5.SetActive(false);
+		if(PlayerCar6 != null) PlayerCar6.SetActive(false);
 
 	}
 
@@ -363,6 +365,8 @@ public class PlayerCarAI_CS : MonoBehaviour
 				{MaxSpeed =MaxSpeed + (float)player_carNumber/1.5f;}
 				else
 				{MaxSpeed =MaxSpeed + player_carNumber/2;}
+				// Releasing push bleeds back to this top speed, bonus included.
+				OrignalMaxSpeed = MaxSpeed;
 
 			}else{
 				car.SetActive(false);

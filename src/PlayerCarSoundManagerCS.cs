@@ -12,7 +12,7 @@ public class PlayerCarSoundManagerCS : MonoBehaviour
 	public float CarMaxSpeed = 200f;
 	public float CarSoundMinPitch = 0.5f;
 	public float CarSoundMaxPitch = 1.5f;
-	public float val ;
+	public float val = 1 ;
 	bool isSound = false ; 
 	void Start () 
 	{

@@ -11,6 +11,7 @@ public class ShakerCS : MonoBehaviour
 	public float shakeAmount = 0.7f;
 	public float decreaseFactor = 1  ;
 	public PlayerCarAI_CS PCAI ;
+	Vector3 ShakeOffset ;
 	void Start () 
 	{
 	
@@ -23,14 +24,18 @@ public class ShakerCS : MonoBehaviour
 		{shake= 0f ;}
 		if (shake > 0) 
 		{
-			gameObject.transform.localEulerAngles += new Vector3(Random.Range(-0.5f,0.5f), Random.Range(-0.5f,0.5f),Random.Range(-0.5f,0.5f)) * shakeAmount ;
+			// Each frame's offset replaces the last, and the camera gets its own angles back when the
+			// shake ends.
+			Vector3 offset = new Vector3(Random.Range(-0.5f,0.5f), Random.Range(-0.5f,0.5f),Random.Range(-0.5f,0.5f)) * shakeAmount ;
+			gameObject.transform.localEulerAngles += offset - ShakeOffset ;
+			ShakeOffset = offset ;
 			shake -= Time.deltaTime * decreaseFactor;
 			
 			// HorseCollided is set here every frame, so it lasts only as long as the shake, which
 			// caps car speed at 15.
 			PCAI.HorseCollided =true ;
 			}
-		else {PCAI.HorseCollided =false ;}
+		else {PCAI.HorseCollided =false ; gameObject.transform.localEulerAngles -= ShakeOffset ; ShakeOffset = Vector3.zero ;}
 	
 	}
 }

@@ -53,7 +53,7 @@ public class JobTests : GameTest {
 		Assert.True(Mover.speed > 54);
 		horse.OnPushButtonExit();
 		Run(1);
-		Assert.True(horse.MaxSpeed < 52);
+		Assert.InRange(horse.MaxSpeed, 52.8f, 53);
 		Swipe(300, 0);
 		Run(0.1f);
 		Assert.Equal(1, horse.CarLane);
@@ -120,6 +120,13 @@ public class JobTests : GameTest {
 		Assert.Equal(0, Time.timeScale);
 		EngineHost.PressKey(KeyCode.Escape);
 		Run(0.1f);
+		Assert.True(Game.Play_Screen);
+		Assert.Equal(1, Time.timeScale);
+		// Mend: resuming before the pause's freeze keeps the race running.
+		EngineHost.PressKey(KeyCode.Escape);
+		Run(0.1f);
+		EngineHost.PressKey(KeyCode.Escape);
+		Run(0.5f);
 		Assert.True(Game.Play_Screen);
 		Assert.Equal(1, Time.timeScale);
 	}
@@ -335,6 +342,7 @@ public class JobTests : GameTest {
 		Assert.InRange(lag, 0.1f, 12);
 		ShakerCS shaker = Script<ShakerCS>();
 		Vector3 angles = shaker.transform.localEulerAngles;
+		Vector3 corner = shaker.transform.localRotation * Vector3.one;
 		shaker.shake = 0.5f;
 		Run(0.2f);
 		Assert.NotEqual(angles, shaker.transform.localEulerAngles);
@@ -342,6 +350,8 @@ public class JobTests : GameTest {
 		Assert.True(shaker.PCAI.CurrentSpeed <= 15);
 		Run(0.5f);
 		Assert.False(shaker.PCAI.HorseCollided);
+		// Mend: the camera is level again after the shake.
+		Assert.True(Vector3.Distance(corner, shaker.transform.localRotation * Vector3.one) < 0.001f);
 	}
 
 	[Fact]
@@ -373,6 +383,12 @@ public class JobTests : GameTest {
 		Assert.True(nextButton.activeSelf);
 		Game.ShowPlayScreenObjects();
 		Run(0.1f);
+		Assert.False(nextButton.activeSelf);
+		// Mend: a screen hidden before its delay shows no button later.
+		Game.ShowLevelCompleteObjects();
+		Run(0.5f);
+		Game.ShowPlayScreenObjects();
+		Run(1);
 		Assert.False(nextButton.activeSelf);
 		Game.ShowReviveObjects();
 		Run(0.1f);
