@@ -446,25 +446,25 @@ public class LevelSelectionManagerNew : MonoBehaviour {
 		{
 		}
 		else
-			((RectTransform)ScrollView.content.GetChild(0)).localScale=new Vector3(MaxObjectSize-temp/100f,MaxObjectSize-temp/100f,0);
+			ScrollView.content.GetChild(0).localScale=new Vector3(MaxObjectSize-temp/100f,MaxObjectSize-temp/100f,0);
 		}
 		else if(temp>100 && temp<=250)
-			((RectTransform)ScrollView.content.GetChild(1)).localScale=new Vector3(MinObjectSize+(temp-100)/150f,MinObjectSize+(temp-100)/150f,0);
+			ScrollView.content.GetChild(1).localScale=new Vector3(MinObjectSize+(temp-100)/150f,MinObjectSize+(temp-100)/150f,0);
 		else
 		if(temp>250 && temp<=350)
-			((RectTransform)ScrollView.content.GetChild(1)).localScale=new Vector3(MaxObjectSize-(temp-250)/100f,MaxObjectSize-(temp-250)/100f,0);
+			ScrollView.content.GetChild(1).localScale=new Vector3(MaxObjectSize-(temp-250)/100f,MaxObjectSize-(temp-250)/100f,0);
 		else if(temp>350 && temp<=500)
-			((RectTransform)ScrollView.content.GetChild(2)).localScale=new Vector3(MinObjectSize+(temp-350)/150f,MinObjectSize+(temp-350)/150f,0);
+			ScrollView.content.GetChild(2).localScale=new Vector3(MinObjectSize+(temp-350)/150f,MinObjectSize+(temp-350)/150f,0);
 		else
 		if(temp>500 && temp<=600)
-			((RectTransform)ScrollView.content.GetChild(2)).localScale=new Vector3(MaxObjectSize-(temp-500)/100f,MaxObjectSize-(temp-500)/100f,0);
+			ScrollView.content.GetChild(2).localScale=new Vector3(MaxObjectSize-(temp-500)/100f,MaxObjectSize-(temp-500)/100f,0);
 		else if(temp>600 && temp<=750)
-			((RectTransform)ScrollView.content.GetChild(3)).localScale=new Vector3(MinObjectSize+(temp-600)/150f,MinObjectSize+(temp-600)/150f,0);
+			ScrollView.content.GetChild(3).localScale=new Vector3(MinObjectSize+(temp-600)/150f,MinObjectSize+(temp-600)/150f,0);
 		else
 		if(temp>750 && temp<=850)
-			((RectTransform)ScrollView.content.GetChild(3)).localScale=new Vector3(MaxObjectSize-(temp-750)/100f,MaxObjectSize-(temp-750)/100f,0);
+			ScrollView.content.GetChild(3).localScale=new Vector3(MaxObjectSize-(temp-750)/100f,MaxObjectSize-(temp-750)/100f,0);
 		else if(temp>850 && temp<=1000)
-			((RectTransform)ScrollView.content.GetChild(4)).localScale=new Vector3(MinObjectSize+(temp-850)/150f,MinObjectSize+(temp-850)/150f,0);
+			ScrollView.content.GetChild(4).localScale=new Vector3(MinObjectSize+(temp-850)/150f,MinObjectSize+(temp-850)/150f,0);
 	
 	}
 	public void LoadLevelAsyn(string name){

@@ -362,7 +362,7 @@ public class PlayerCarAI_CS : MonoBehaviour
 				car.SetActive(true);
 				CurrentSpeed =CurrentSpeed + player_carNumber*2;
 				if(player_carNumber>1 && player_carNumber <= 3)
-				{MaxSpeed =MaxSpeed + (float)player_carNumber/1.5f;}
+				{MaxSpeed =MaxSpeed + player_carNumber/1.5f;}
 				else
 				{MaxSpeed =MaxSpeed + player_carNumber/2;}
 				// Releasing push bleeds back to this top speed, bonus included.
