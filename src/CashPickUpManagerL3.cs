@@ -521,7 +521,7 @@ public class CashPickUpManagerL3 : MonoBehaviour {
 	void InstantiateCashPackOnCenterLane(int Point1, int Point2){
 
 		//to find the specific first tile and the center [to the position of specific point]. 
-		Instantiate(CashPack, PathParent.transform.GetChild(Random.Range(Point1, Point2 + 1) - 1).transform.position + new Vector3(0f, 0f, 0f), Quaternion.identity);
+		Instantiate(CashPack, PathParent.transform.GetChild(Random.Range(Point1, Point2 + 1) - 1).transform.position, Quaternion.identity);
 
 	}
 
@@ -550,7 +550,7 @@ public class CashPickUpManagerL3 : MonoBehaviour {
 	/// </summary>
 	void InstantiateSlowMotionPackOnCenterLane(int Point1, int Point2){
 	
-		Instantiate(SlowMotionPack, PathParent.transform.GetChild(Random.Range(Point1, Point2 + 1) - 1).transform.position + new Vector3(0f, 0f, 0f), Quaternion.identity);
+		Instantiate(SlowMotionPack, PathParent.transform.GetChild(Random.Range(Point1, Point2 + 1) - 1).transform.position, Quaternion.identity);
 		
 	}
 	
@@ -572,7 +572,7 @@ public class CashPickUpManagerL3 : MonoBehaviour {
 	/// </summary>
 	void InstantiateBoostPackOnCenterLane(int Point1, int Point2){
 		
-		Instantiate(BoostPack, PathParent.transform.GetChild(Random.Range(Point1, Point2 + 1) - 1).transform.position + new Vector3(0f, 0f, 0f), Quaternion.identity);
+		Instantiate(BoostPack, PathParent.transform.GetChild(Random.Range(Point1, Point2 + 1) - 1).transform.position, Quaternion.identity);
 		
 	}
 	

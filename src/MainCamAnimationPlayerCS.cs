@@ -76,8 +76,7 @@ public class MainCamAnimationPlayerCS : MonoBehaviour {
     public void PlayRaceCompleteAnim()
     {
         // The upper bound of Random.Range for ints is exclusive, so this picks only 1 or 2.
-        int temp = Random.Range(1, 3);
-        switch (temp)
+        switch (Random.Range(1, 3))
         {
             case 1:
                 GetComponent<Animation>().CrossFade("CamAnimation17_RaceComplete", 0.01f);

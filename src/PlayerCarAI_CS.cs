@@ -124,7 +124,7 @@ public class PlayerCarAI_CS : MonoBehaviour
 		DisableAllPlayerCars ();
 		activateAcquiredPlayer ();
 			
-		PlayerPrefs.SetString("LEVEL_FAILED_REASON", ("No Reason"));
+		PlayerPrefs.SetString("LEVEL_FAILED_REASON", "No Reason");
 
 		OffSkidMark ();
 		
@@ -176,7 +176,7 @@ public class PlayerCarAI_CS : MonoBehaviour
 					{
 						// At a turn speed settles near 80% of MaxSpeed: above it creeps down 0.02,
 						// below it jumps up 1 per frame.
-						if(CurrentSpeed > MaxSpeed - (MaxSpeed)/5)
+						if(CurrentSpeed > MaxSpeed - MaxSpeed/5)
 						{CurrentSpeed -= 0.02f;} else{CurrentSpeed += 1f;}
 					}
 					else if(CurrentSpeed < MaxSpeed)

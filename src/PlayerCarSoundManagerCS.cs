@@ -79,7 +79,7 @@ public class PlayerCarSoundManagerCS : MonoBehaviour
 	{
 		// Pitch maps speed 100..200 linearly onto 0.5..1.5, then divides by val. Example: speed
 		// 150 gives 1.0, and val 1.1 lowers it to about 0.91.
-		CarSound.pitch = (CarSoundMinPitch + (CarSoundMaxPitch - CarSoundMinPitch) * ((gameObject.GetComponent<hoMove>().speed - CarMinSpeed) / (CarMaxSpeed - CarMinSpeed)))/val /1f;
+		CarSound.pitch = (CarSoundMinPitch + (CarSoundMaxPitch - CarSoundMinPitch) * ((gameObject.GetComponent<hoMove>().speed - CarMinSpeed) / (CarMaxSpeed - CarMinSpeed)))/val;
 		
 		if(val >1.0f)
 		{

@@ -48,9 +48,9 @@ public class PlayerFuelManagerCS : MonoBehaviour
 				if(!Once)
 				{Once = true;
 					Invoke ("ShowLevelFailBox", 3f);
-					if(PlayerPrefs.GetString("LEVEL_FAILED_REASON",("No Reason")) == "No Reason")
+					if(PlayerPrefs.GetString("LEVEL_FAILED_REASON","No Reason") == "No Reason")
 					{
-					 PlayerPrefs.SetString("LEVEL_FAILED_REASON", ("Horse Is Tired"));}
+					 PlayerPrefs.SetString("LEVEL_FAILED_REASON", "Horse Is Tired");}
 				}
 			}
 	 
@@ -99,7 +99,7 @@ public class PlayerFuelManagerCS : MonoBehaviour
 		if(!LapCountManagerCS.isLevelComplete)
 		{
 			GMCS.ShowLevelFailedObjects ();
-			PlayerPrefs.SetString("LEVEL_FAILED_REASON", ("Dog Is Tired"));
+			PlayerPrefs.SetString("LEVEL_FAILED_REASON", "Dog Is Tired");
 		}
 	}
 }
