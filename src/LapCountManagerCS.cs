@@ -11,7 +11,7 @@ public class LapCountManagerCS : MonoBehaviour {
     public PositionCalculator PC;
 
     public bool Can_Ccheck;
-    bool once1;
+    bool completionStarted;
     public int CurrentLap;
     public byte MinRequiredPosition = 3;
     public int MinHurdlesToCross = 2;
@@ -29,13 +29,13 @@ public class LapCountManagerCS : MonoBehaviour {
         // previous value.
         instance = this;
         isLevelComplete = false;
-        CCT();
+        EnableLapCheck();
         // Resets the race flags stored in PlayerPrefs, which other scripts read while the race
         // runs.
         PlayerPrefs.SetInt("RACE_COMPLETED", 0);
         PlayerPrefs.SetInt("FINAL_LAP", 0);
     }
-    void CCT()
+    void EnableLapCheck()
     {
         Can_Ccheck = true;
     }
@@ -138,11 +138,11 @@ public class LapCountManagerCS : MonoBehaviour {
             }
         }
 
-        // once1 makes sure level completion starts only once. The tutorial level finishes through
-        // OnTutorialComplete instead.
-        if (CanShowFireWorks && !once1 && eliminator.complete_on_eliminate)
+        // completionStarted makes sure level completion starts only once. The tutorial level
+        // finishes through OnTutorialComplete instead.
+        if (CanShowFireWorks && !completionStarted && eliminator.complete_on_eliminate)
         {
-            once1 = true;
+            completionStarted = true;
             if (Application.loadedLevelName != "Level_Tutorial")
                 Invoke("OnLevelComplete", 0);
             else
@@ -193,7 +193,7 @@ public class LapCountManagerCS : MonoBehaviour {
         }
         else if (Vector3.Distance(transform.position, PlayerCar.position) > 20f)
         {
-            CCT();
+            EnableLapCheck();
         }
     }
 }

@@ -11,7 +11,7 @@ public class LevelSelectionManagerNew : MonoBehaviour {
     public GameObject LoadingObjects;
 
     public ScrollManager SM;
-    int temp;
+    int touchState;
     Rect RectFire;
 	public float MaxObjectSize = 2;
 	public float MinObjectSize = 1;
@@ -403,15 +403,15 @@ public class LevelSelectionManagerNew : MonoBehaviour {
             }
 
         }
-        // temp records the last touch state seen: 1 for a held touch inside RectFire, 2 for one
-        // released inside it, and 3 for any other phase.
+        // touchState records the last touch state seen: 1 for a held touch inside RectFire, 2 for
+        // one released inside it, and 3 for any other phase.
         for (int i = 0; i < Input.touchCount; i++)
         {
             if (Input.touchCount > 0 && Input.GetTouch(i).phase == TouchPhase.Began || Input.touchCount > 0 && Input.GetTouch(i).phase == TouchPhase.Stationary || Input.touchCount > 0 && Input.GetTouch(i).phase == TouchPhase.Moved)
             {
                 if (RectFire.Contains(Input.GetTouch(i).position))
                 {
-                    temp = 1;
+                    touchState = 1;
                 }
             }
             else
@@ -419,12 +419,12 @@ public class LevelSelectionManagerNew : MonoBehaviour {
                 {
                     if (RectFire.Contains(Input.GetTouch(i).position))
                     {
-                        temp = 2;
+                        touchState = 2;
                     }
                 }
                 else
                 {
-                    temp = 3;
+                    touchState = 3;
                 }
         }
 	
@@ -433,38 +433,37 @@ public class LevelSelectionManagerNew : MonoBehaviour {
 	
 	/// <summary>
 	/// Maps the scroll position (0 to 1, scaled to 0 to 1000) to item scales. Items grow from Min
-	/// to Max over a 150 step and shrink over a 100 step. E.g. temp 175 sets child 1 to 1 + 75/150
-	/// = 1.5. Values below 0 or above 1000 change nothing, and the content needs at least 5
-	/// children.
+	/// to Max over a 150 step and shrink over a 100 step. E.g. scroll 175 sets child 1 to
+	/// 1 + 75/150 = 1.5. Values below 0 or above 1000 change nothing, and the content needs at
+	/// least 5 children.
 	/// </summary>
 	public void OnScroll()
 	{
-		// This local temp hides the field of the same name.
-		int temp=(int)(ScrollView.horizontalNormalizedPosition*1000);
-		if(temp<=100){
-		if(temp<0)
+		int scroll=(int)(ScrollView.horizontalNormalizedPosition*1000);
+		if(scroll<=100){
+		if(scroll<0)
 		{
 		}
 		else
-			ScrollView.content.GetChild(0).localScale=new Vector3(MaxObjectSize-temp/100f,MaxObjectSize-temp/100f,0);
+			ScrollView.content.GetChild(0).localScale=new Vector3(MaxObjectSize-scroll/100f,MaxObjectSize-scroll/100f,0);
 		}
-		else if(temp>100 && temp<=250)
-			ScrollView.content.GetChild(1).localScale=new Vector3(MinObjectSize+(temp-100)/150f,MinObjectSize+(temp-100)/150f,0);
+		else if(scroll>100 && scroll<=250)
+			ScrollView.content.GetChild(1).localScale=new Vector3(MinObjectSize+(scroll-100)/150f,MinObjectSize+(scroll-100)/150f,0);
 		else
-		if(temp>250 && temp<=350)
-			ScrollView.content.GetChild(1).localScale=new Vector3(MaxObjectSize-(temp-250)/100f,MaxObjectSize-(temp-250)/100f,0);
-		else if(temp>350 && temp<=500)
-			ScrollView.content.GetChild(2).localScale=new Vector3(MinObjectSize+(temp-350)/150f,MinObjectSize+(temp-350)/150f,0);
+		if(scroll>250 && scroll<=350)
+			ScrollView.content.GetChild(1).localScale=new Vector3(MaxObjectSize-(scroll-250)/100f,MaxObjectSize-(scroll-250)/100f,0);
+		else if(scroll>350 && scroll<=500)
+			ScrollView.content.GetChild(2).localScale=new Vector3(MinObjectSize+(scroll-350)/150f,MinObjectSize+(scroll-350)/150f,0);
 		else
-		if(temp>500 && temp<=600)
-			ScrollView.content.GetChild(2).localScale=new Vector3(MaxObjectSize-(temp-500)/100f,MaxObjectSize-(temp-500)/100f,0);
-		else if(temp>600 && temp<=750)
-			ScrollView.content.GetChild(3).localScale=new Vector3(MinObjectSize+(temp-600)/150f,MinObjectSize+(temp-600)/150f,0);
+		if(scroll>500 && scroll<=600)
+			ScrollView.content.GetChild(2).localScale=new Vector3(MaxObjectSize-(scroll-500)/100f,MaxObjectSize-(scroll-500)/100f,0);
+		else if(scroll>600 && scroll<=750)
+			ScrollView.content.GetChild(3).localScale=new Vector3(MinObjectSize+(scroll-600)/150f,MinObjectSize+(scroll-600)/150f,0);
 		else
-		if(temp>750 && temp<=850)
-			ScrollView.content.GetChild(3).localScale=new Vector3(MaxObjectSize-(temp-750)/100f,MaxObjectSize-(temp-750)/100f,0);
-		else if(temp>850 && temp<=1000)
-			ScrollView.content.GetChild(4).localScale=new Vector3(MinObjectSize+(temp-850)/150f,MinObjectSize+(temp-850)/150f,0);
+		if(scroll>750 && scroll<=850)
+			ScrollView.content.GetChild(3).localScale=new Vector3(MaxObjectSize-(scroll-750)/100f,MaxObjectSize-(scroll-750)/100f,0);
+		else if(scroll>850 && scroll<=1000)
+			ScrollView.content.GetChild(4).localScale=new Vector3(MinObjectSize+(scroll-850)/150f,MinObjectSize+(scroll-850)/150f,0);
 	
 	}
 	public void LoadLevelAsyn(string name){
@@ -490,7 +489,7 @@ public class LevelSelectionManagerNew : MonoBehaviour {
     }
 	void OnGUIs()
 	{
-        GUI.Label(new Rect(Screen.width * .25f, Screen.height * 0.4f, 200, 40), "Temp :" + temp);
+        GUI.Label(new Rect(Screen.width * .25f, Screen.height * 0.4f, 200, 40), "Temp :" + touchState);
 	}
     bool is_start_loading;
 	public void LoadTutorialLevel()

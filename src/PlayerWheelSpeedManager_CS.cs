@@ -8,7 +8,7 @@ public class PlayerWheelSpeedManager_CS : MonoBehaviour
 	/// <summary>
 	/// Spin per frame is speed/5 degrees around X; frame-rate dependent.
 	/// </summary>
-	float	Temp = 5.0f;
+	float	SpeedPerDegree = 5.0f;
 
 	void Start () {
 	
@@ -18,7 +18,7 @@ public class PlayerWheelSpeedManager_CS : MonoBehaviour
 	void Update () {
 	
 		if(Time.timeScale != 0)
-		{transform.Rotate(PlayerMover.speed/Temp,0,0);}
+		{transform.Rotate(PlayerMover.speed/SpeedPerDegree,0,0);}
 
 		
 
